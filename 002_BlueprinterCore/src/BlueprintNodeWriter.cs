@@ -54,9 +54,7 @@ namespace Blueprinter.Core
             var root = Path.GetFullPath(string.Format("{0}/", _path));
             var fullPath = Path.GetFullPath(path);
 
-            // Comparison ignores case, so on a case-sensitive file system a differently cased
-            // sibling would still pass.
-            if (!fullPath.StartsWith(root, StringComparison.OrdinalIgnoreCase))
+            if (!fullPath.StartsWith(root, StringComparison.Ordinal))
             {
                 throw new InvalidOperationException(string.Format("The path '{0}' is outside the output folder.", path));
             }

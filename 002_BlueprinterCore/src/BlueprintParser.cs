@@ -28,25 +28,29 @@ namespace Blueprinter.Core
         #region Public
         public static Blueprint Parse(string blueprint)
         {
-            // Splits only on this platform's newline, so text with other line endings stays one
-            // line per file.
-            return Parse(blueprint.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+            // Splits on both CRLF and LF line endings.
+            return Parse(blueprint.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None));
         }
 
         public static Blueprint Parse(IEnumerable<string> blueprintLines)
         {
-            // Except is a set operation, so duplicate lines are dropped too, not only blank ones.
-            var lines = blueprintLines.Except(new[] { string.Empty, null }).ToArray();
+            var lines = blueprintLines.ToArray();
             var rootNode = new Blueprint("");
             BlueprintNode currentNode = rootNode;
 
             for (int i = 0; i < lines.Length; i++)
             {
-                var line = lines[i];
+                var line = lines[i] ?? string.Empty;
                 var formattedLine = line;
                 formattedLine = ScrubComments(formattedLine)
                     .Replace("\t", string.Empty)
                     .Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
+
+                // Blank lines, and lines holding only a comment, are skipped.
+                if (string.IsNullOrWhiteSpace(formattedLine))
+                {
+                    continue;
+                }
 
                 try
                 {
@@ -62,11 +66,8 @@ namespace Blueprinter.Core
                 catch (BlueprintParseException e)
                 {
                     e.ProblemLine = line;
-                    // Index into the filtered array, so it is off from the text's line count
-                    // wherever blank or duplicate lines were removed.
                     e.Line = i;
-                    // Rethrowing with "throw e" resets the stack trace to this point.
-                    throw e;
+                    throw;
                 }
             }
 
@@ -145,6 +146,10 @@ namespace Blueprinter.Core
                 // "Main.cs:tmpl" gives name "Main.cs" and shortcut "tmpl".
                 var segments2 = segment.Split(':').ToList();
                 segdesc.Name = segments2[0];
+                if (segdesc.Name.Any(_invalidChars.Contains))
+                {
+                    throw new BlueprintParseException(string.Format("The name '{0}' holds an invalid character.", segment));
+                }
                 segdesc.Type = isLast ? BlueprintNodeType.File : BlueprintNodeType.Directory;
                 var extension = segdesc.Type == BlueprintNodeType.File ?
                     Path.GetExtension(segdesc.Name).Replace(".", string.Empty) :

@@ -23,8 +23,8 @@ namespace Blueprinter.Core
         #region Public
         public async Task<string> FetchContentAsync(string shortcut)
         {
-            // Shortcuts match ignoring case; a template with a null shortcut would throw here.
-            var template = _repository.Find(t => t.Shortcut.Equals(shortcut, StringComparison.InvariantCultureIgnoreCase));
+            // Shortcuts match ignoring case; a template with a null shortcut matches nothing.
+            var template = _repository.Find(t => t.Shortcut != null && t.Shortcut.Equals(shortcut, StringComparison.InvariantCultureIgnoreCase));
             if (template == null)
             {
                 // Null signals no matching template, and callers write it as empty content.

@@ -1,0 +1,9 @@
+namespace Blueprinter.Core
+{
+    public enum BlueprintNodeType
+    {
+        Project,
+        Directory,
+        File
+    }
+}
