@@ -10,7 +10,7 @@ using Xunit;
 
 public class CoreTests
 {
-    static string TempFolder()
+    internal static string TempFolder()
     {
         var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         Directory.CreateDirectory(folder);
