@@ -101,7 +101,7 @@ public class PresenterTests
         view.OutputFolder = "";
         await presenter.Generate();
         Assert.Equal(4, view.Messages.Count);
-        Assert.Contains("output folder", view.Messages.Last());
+        Assert.StartsWith("Enter an output folder", view.Messages.Last());
     }
 
     [Fact]
