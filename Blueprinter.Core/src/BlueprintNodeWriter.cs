@@ -77,9 +77,8 @@ namespace Blueprinter.Core
 
         private async Task WriteFileAsync(string path, BlueprintNode node)
         {
-            var shortcut = node.Shortcut;
             // A null result from the resolver, when no template matches, writes an empty file.
-            var content = await _resolver.FetchContentAsync(shortcut);
+            var content = await _resolver.FetchContentAsync(node.Shortcut);
 
             // False means an existing file is overwritten, not appended to.
             using (StreamWriter writer = new StreamWriter(path, false))

@@ -41,8 +41,7 @@ namespace Blueprinter.Core
             for (int i = 0; i < lines.Length; i++)
             {
                 var line = lines[i] ?? string.Empty;
-                var formattedLine = line;
-                formattedLine = ScrubComments(formattedLine)
+                var formattedLine = ScrubComments(line)
                     .Replace("\t", string.Empty)
                     .Replace(Path.AltDirectorySeparatorChar, Path.DirectorySeparatorChar);
 

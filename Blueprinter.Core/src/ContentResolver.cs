@@ -50,8 +50,7 @@ namespace Blueprinter.Core
             // A new client per call; download errors propagate to the caller.
             using (var client = new WebClient())
             {
-                var response = await client.DownloadStringTaskAsync(url);
-                return response;
+                return await client.DownloadStringTaskAsync(url);
             }
         }
         #endregion
