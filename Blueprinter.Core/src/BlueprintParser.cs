@@ -143,8 +143,8 @@ namespace Blueprinter.Core
                 var isLast = (i == segments.Length - 1);
                 var segdesc = new SegmentDescriptor();
                 // "Main.cs:tmpl" gives name "Main.cs" and shortcut "tmpl".
-                var segments2 = segment.Split(':').ToList();
-                segdesc.Name = segments2[0];
+                var nameAndShortcut = segment.Split(':').ToList();
+                segdesc.Name = nameAndShortcut[0];
                 if (segdesc.Name.Any(_invalidChars.Contains))
                 {
                     throw new BlueprintParseException(string.Format("The name '{0}' holds an invalid character.", segment));
@@ -156,8 +156,8 @@ namespace Blueprinter.Core
 
                 // Appended as a fallback so a file with no explicit shortcut uses its extension,
                 // e.g. "cs"; folders get an empty one.
-                segments2.Add(extension);
-                segdesc.Shortcut = segments2[1];
+                nameAndShortcut.Add(extension);
+                segdesc.Shortcut = nameAndShortcut[1];
                 retv.Add(segdesc);
             }
 
